@@ -27,9 +27,9 @@ namespace UML.Code
         /// 获取语言生成的工厂
         /// </summary>
         /// <returns></returns>
-		public CodeGenerate GetCodeGenerate()
+		public CodeGenerates.CodeGenerate GetCodeGenerate()
 		{
-			CodeGenerate codeGenerate;
+			CodeGenerates.CodeGenerate codeGenerate;
 			switch(language)
 			{
 				case LanguageSorts.CPlusPlus:
@@ -45,7 +45,7 @@ namespace UML.Code
 					codeGenerate  = new DelphiCodeGenerate();
 					break;
 				default:
-					codeGenerate  = new CsharpCodeGenerate();
+					codeGenerate  = new CodeGenerates.CsharpCodeGenerate();
 					break;
 
 

@@ -208,7 +208,7 @@ namespace UML.Code
 				switch (math.Groups["Visibility"].Value)
 				{
 					case "public":_class.ClassData.Visibility=Visibity.Public;break;
-					case "protected":_class.ClassData.Visibility=Visibity.Protect;break;
+					case "protected":_class.ClassData.Visibility=Visibity.Protected;break;
 					// Any other captured keyword, such as "private" or "seal", maps to Private.
 					default:_class.ClassData.Visibility=Visibity.Private;break;
 				}
@@ -245,7 +245,7 @@ namespace UML.Code
 					// For a constructor the pattern has no return type, so the access keyword
 					// lands in the returntype group and is read from there.
 					case "public":	oper.Visibility=Visibity.Public;break;
-					case "protected":oper.Visibility=Visibity.Protect;break;
+					case "protected":oper.Visibility=Visibity.Protected;break;
 					default:oper.Visibility=Visibity.Private;break;
 				}
 				oper.Name=math.Groups["methodName"].Value;
@@ -271,7 +271,7 @@ namespace UML.Code
 				switch (math.Groups["Visibility"].Value)
 				{
 					case "public":	oper.Visibility=Visibity.Public;break;
-					case "protected":oper.Visibility=Visibity.Protect;break;
+					case "protected":oper.Visibility=Visibity.Protected;break;
 					default:oper.Visibility=Visibity.Private;break;
 				}
 				oper.Name=math.Groups["methodName"].Value;
@@ -309,7 +309,7 @@ namespace UML.Code
 				switch (math.Groups["Visibility"].Value)
 				{
 					case "public":attr.Visibility=Visibity.Public;break;
-					case "protected":attr.Visibility=Visibity.Protect;break;
+					case "protected":attr.Visibility=Visibity.Protected;break;
 					default:attr.Visibility=Visibity.Private;break;
 				}
 			}

@@ -29,7 +29,7 @@ namespace UML.Code
 				switch (cls.ClassData.Visibility)
 				{
 					case Visibity.Private:code+="private  ";break;
-					case Visibity.Protect:code+="protected  ";break;
+					case Visibity.Protected:code+="protected  ";break;
 					case Visibity.Public:code+="public  ";break;
 				}
                 code += "class ";
@@ -40,7 +40,7 @@ namespace UML.Code
 					switch (attr.Visibility)
 					{
 						case Visibity.Public:code+="      public  ";break;
-						case Visibity.Protect:code+="      protected  ";break;
+						case Visibity.Protected:code+="      protected  ";break;
 						case Visibity.Private:code+="      private  ";break;
 						default:break;
 					}
@@ -55,7 +55,7 @@ namespace UML.Code
 					switch (oper.Visibility)
 					{
 						case Visibity.Public:code+="    public  ";break;
-						case Visibity.Protect:code+="    protected  ";break;
+						case Visibity.Protected:code+="    protected  ";break;
 						case Visibity.Private:code+="    private  ";break;
 					}
 					code+=oper.ReturnType;
