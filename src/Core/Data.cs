@@ -15,7 +15,8 @@ namespace UML.Core.Data
 	}
 
 	/// <summary>
-	/// A model element with a name, shown by a tree node.
+	/// A model element with a name, shown by a tree node: the node shows the element's name when
+	/// it is set, and again whenever the name changes.
 	/// </summary>
 	public abstract class NamedElement
 	{
@@ -28,7 +29,11 @@ namespace UML.Core.Data
 		public virtual string Name
 		{
 			get { return _name; }
-			set { _name = value; }
+			set
+			{
+				_name = value;
+				ShowName();
+			}
 		}
 
 		/// <summary>
@@ -37,7 +42,20 @@ namespace UML.Core.Data
 		public TreeNode TreeNode
 		{
 			get { return _treeNode; }
-			set { _treeNode = value; }
+			set
+			{
+				_treeNode = value;
+				ShowName();
+			}
+		}
+
+		/// <summary>
+		/// 在树结点上显示名称
+		/// </summary>
+		protected void ShowName()
+		{
+			if (_treeNode != null)
+				_treeNode.Text = Name;
 		}
 	}
 

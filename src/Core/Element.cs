@@ -17,7 +17,11 @@ namespace UML.Core.Element
 		public override string Name
 		{
 			get { return _classData.Name; }
-			set { _classData.Name = value; }
+			set
+			{
+				_classData.Name = value;
+				ShowName();
+			}
 		}
 
 		public ClassData ClassData
