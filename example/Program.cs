@@ -40,6 +40,7 @@ namespace Example
 
 			if (args.Length > 1)
 				factory.CurrentLanguage = (LanguageSorts)Enum.Parse(typeof(LanguageSorts), args[1]);
+			UML.Code.CodeGenerates.CodeGenerate generate = factory.GetCodeGenerate();
 			StreamWriter writer = null;
 			if (args.Length > 2)
 				writer = new StreamWriter(args[2]);
@@ -49,9 +50,9 @@ namespace Example
 				if (cls == null)
 					continue;
 				if (writer == null)
-					Console.WriteLine(factory.GetCodeGenerate().GenerateCode(cls));
+					Console.WriteLine(generate.GenerateCode(cls));
 				else
-					factory.GetCodeGenerate().GenerateCode(cls, writer);
+					generate.GenerateCode(cls, writer);
 			}
 			if (writer != null)
 				writer.Close();
