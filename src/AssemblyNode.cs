@@ -129,7 +129,7 @@ namespace UML.Code
 				
 				if(property.CanRead)
 				{
-					MethodInfo methodInfo = property.GetGetMethod();
+					MethodInfo methodInfo = property.GetGetMethod(true);
                     // Anything neither private nor public is shown as protected, including
                     // internal members.
                     if (methodInfo.IsPrivate)
@@ -163,6 +163,10 @@ namespace UML.Code
 			//Add the Method
 			foreach(MethodInfo method in type.GetMethods())
 			{
+				// Property accessors are shown as attributes, and the methods every class gets from
+				// object are left out.
+				if (method.DeclaringType == typeof(object) || (method.IsSpecialName && (method.Name.StartsWith("get_") || method.Name.StartsWith("set_"))))
+					continue;
 				TreeNode tNodeMethod = new TreeNode();
 				Operation operation = new Operation();
                 if (method.IsPrivate)
@@ -211,7 +215,7 @@ namespace UML.Code
             }
             catch(Exception e)
             {
-                MessageBox.Show(e.StackTrace,"Error!",MessageBoxButtons.OK,MessageBoxIcon.Error);
+                MessageBox.Show(e.Message,"Error!",MessageBoxButtons.OK,MessageBoxIcon.Error);
                 return;
             }
             

@@ -14,8 +14,8 @@ using Attribute = UML.Core.Data.Attribute;
 namespace UML.Code
 {
 	/// <summary>
-	/// Parses C# source with patterns, not a real parser, so nested types, generics, attributes and
-	/// parameterless methods are outside what the patterns accept.
+	/// Parses C# source with patterns, not a real parser, so nested types, generics and attributes
+	/// are outside what the patterns accept.
 	/// </summary>
 	public class CodeGenerate: IGenerateClass, IGenerateMethod, IGenerateProperty
 	{
@@ -54,7 +54,8 @@ namespace UML.Code
 		public CodeGenerate()
 		{
 			//这个表达式匹配注释
-			_remarkRegexText = @"(?:/\*(?:.|\n)*?\*/)|//.*";
+			// A string literal is matched too and put back, so a // inside it is kept.
+			_remarkRegexText = @"(""(?:\\.|[^""\\\n])*"")|(?:/\*(?:.|\n)*?\*/)|//.*";
 
 			//这个表达式匹配类
 			_classRegexText = @"(?<Visibility>public|seal|private|protected|)\s+\n*
@@ -71,9 +72,9 @@ namespace UML.Code
 									(?:\w+\.)*(?<returntype>\w+)\s+\n*
 									(?<methodName>\w+)\s*\n*
 									\(\s*\n*
-									(?:\w+\.)*(?<ArgType>\w+)\s+\n*
+									(?:(?:\w+\.)*(?<ArgType>\w+)\s+\n*
 									(?<ArgName>\w+)\s*\n*
-									(?:(?:,\s*\n*(?:\w+\.)*(?<ArgType>\w+)\s+\n*(?<ArgName>\w+)\s*\n*))*
+									(?:(?:,\s*\n*(?:\w+\.)*(?<ArgType>\w+)\s+\n*(?<ArgName>\w+)\s*\n*))*)?
 									\s*\n*
 									\)
 									\s*\n*
@@ -118,7 +119,7 @@ namespace UML.Code
 					// class, method or property matching.
 					Regex remarRegex = new Regex(_remarkRegexText, opt);
 					//使用预处理正则表达式来删除注释，进行预处理
-					_pretreatmentText = remarRegex.Replace(_fileText, "");
+					_pretreatmentText = remarRegex.Replace(_fileText, "$1");
 					//预处理后，匹配所有的类定义
 					MatchCollection mc = _classRegex.Matches(_pretreatmentText);
 					// Each matched class gets its own tree node and shell; every shell is placed
@@ -152,14 +153,15 @@ namespace UML.Code
 		/// <summary>
 		/// Walks from start to the first '{' and counts nesting until it closes, e.g. "class A {
 		/// void f() { } }" ends at the last '}'. The class regex stops at the first '}' so it
-		/// cannot give the full body. If braces never balance, _classCodeText keeps the previous
-		/// class's text.
+		/// cannot give the full body. If braces never balance, the class runs to the end of the
+		/// text.
 		/// </summary>
 		private void GetClassText(int start)
 		{
 			bool _flag=false;
 			int count=0;
 			int _Indexlen=0;
+			_classCodeText = _pretreatmentText.Substring(start);
 			for (int i=start;i<_pretreatmentText.Length;i++)
 			{
 				if(!_flag)

@@ -58,7 +58,7 @@ namespace UML.Code
 						case Visibity.Protected:code+="    protected  ";break;
 						case Visibity.Private:code+="    private  ";break;
 					}
-					code+=oper.ReturnType;
+					code+=oper.ReturnType.Trim().Equals("") ? "void" : oper.ReturnType;
 					code+=" ";
 					code+=oper.Name;
 					code+="(";

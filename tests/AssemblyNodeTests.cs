@@ -36,6 +36,8 @@ namespace UML.CodeTests
 
 			TreeNode circle = Find(shapes.Nodes, "Circle");
 			Assert.Equal("Class", ((Class)circle.Tag).StereoType.Name);
+			Assert.Equal(3, circle.Nodes.Count);
+			Assert.Equal(Visibity.Private, ((Attribute)Find(circle.Nodes, "Label").Tag).Visibility);
 			Attribute radius = (Attribute)Find(circle.Nodes, "Radius").Tag;
 			Assert.Equal("System.Double", radius.Type);
 			Assert.Equal(Visibity.Public, radius.Visibility);
@@ -56,6 +58,8 @@ namespace Sample.Shapes
 	public class Circle
 	{
 		public double Radius { get; set; }
+
+		public string Label { private get; set; }
 
 		public void Scale(double factor)
 		{

@@ -50,6 +50,18 @@ class Ledger
 	public void Post(Account account)
 	{
 	}
+
+	public void Close()
+	{
+	}
+}
+
+class Brace
+{
+	public string Open(int depth)
+	{
+		return ""{"";
+	}
 }
 ";
 
@@ -57,7 +69,7 @@ class Ledger
 		private CanVas _canVas = new CanVas();
 		private StringWriter _output = new StringWriter();
 
-		private void Load(string path)
+		private void Load(string path, bool older)
 		{
 			_root.Nodes.Add(_canVas.CanvasData.TreeNode);
 			Factory.GetFacorty().ActiveCanVas = _canVas;
@@ -67,7 +79,10 @@ class Ledger
 			Console.SetOut(_output);
 			try
 			{
-				factory.GetCodeConverse().LoadFile(path);
+				if (older)
+					new UML.Code.CodeGenerate().LoadFile(path);
+				else
+					factory.GetCodeConverse().LoadFile(path);
 			}
 			finally
 			{
@@ -83,24 +98,38 @@ class Ledger
 			return names;
 		}
 
-		[Fact]
-		public void SourceClassesGoOnTheActiveCanvas()
+		private void LoadSource(bool older)
 		{
 			string path = Path.GetTempFileName();
 			File.WriteAllText(path, Source);
 			try
 			{
-				Load(path);
+				Load(path, older);
 			}
 			finally
 			{
 				File.Delete(path);
 			}
+		}
 
-			Assert.Equal(";Account;Ledger;", Names(_root.Nodes));
+		/// <summary>
+		/// Parameterless methods are read, and a class whose braces never balance keeps its own members.
+		/// </summary>
+		private void AssertMembers()
+		{
+			Assert.Equal(";Account;Ledger;Brace;", Names(_root.Nodes));
 			Assert.Equal("Account;Transfer;Balance;", Names(_root.Nodes[1].Nodes));
-			Assert.Equal("Post;", Names(_root.Nodes[2].Nodes));
-			Assert.Equal(2, _canVas.CanvasData.ShellList.Count);
+			Assert.Equal("Post;Close;", Names(_root.Nodes[2].Nodes));
+			Assert.Equal("Open;", Names(_root.Nodes[3].Nodes));
+		}
+
+		[Fact]
+		public void SourceClassesGoOnTheActiveCanvas()
+		{
+			LoadSource(false);
+
+			AssertMembers();
+			Assert.Equal(3, _canVas.CanvasData.ShellList.Count);
 			foreach (ElementShell shell in _canVas.CanvasData.ShellList)
 			{
 				Assert.Equal(new System.Drawing.Point(100, 100), shell.Location);
@@ -119,11 +148,19 @@ class Ledger
 		}
 
 		[Fact]
+		public void OlderReaderReadsTheSameMembers()
+		{
+			LoadSource(true);
+
+			AssertMembers();
+		}
+
+		[Fact]
 		public void MissingFileAddsNothing()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "no-such-source.cs");
 
-			Load(path);
+			Load(path, false);
 
 			Assert.Contains("The " + path + " File not exist", _output.ToString());
 			Assert.Single(_root.Nodes);

@@ -77,6 +77,7 @@ namespace UML.CodeTests
 				+ "      protected  bool Move(int x,int y)\n      {\n      }\n"
 				+ "      public  void Reset()\n      {\n      }\n"
 				+ "}\n", Write(generate, Shape()));
+			Assert.Contains("public  void Reset()", new UML.Code.CsharpCodeProvide().GenerateCode(Shape()));
 			Assert.Equal("}", generate.GenerateCode(new Class()));
 			Assert.Equal("}\n", Write(generate, new Class()));
 		}

@@ -77,7 +77,7 @@ namespace UML.Code.CodeConverse
 				Regex remarkRegex = new Regex(_remarkRegexText,(RegexOptions.Multiline | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace));
 				// Comments are stripped before class matching so that braces or keywords inside
 				// comments do not start or end a class match.
-				_pretreatmentText = remarkRegex.Replace(_fileText,"");
+				_pretreatmentText = remarkRegex.Replace(_fileText,"$1");
 				//遍历
 				MatchCollection classMath = _classRegex.Matches(_pretreatmentText);
 				
@@ -171,7 +171,8 @@ namespace UML.Code.CodeConverse
 		{
 			// Removes both block comments (spanning lines, matched lazily) and line comments up to
 			// the end of the line.
-			_remarkRegexText = @"(?:/\*(?:.|\n)*?\*/)|//.*";
+			// A string literal is matched too and put back, so a // inside it is kept.
+			_remarkRegexText = @"(""(?:\\.|[^""\\\n])*"")|(?:/\*(?:.|\n)*?\*/)|//.*";
 			// The empty alternative in each keyword group lets a class match with no visibility or
 			// modifier; the base list after a colon allows a dotted first name and plain names
 			// after commas. The lazy body stops at the first closing brace, so the full body is
@@ -183,17 +184,16 @@ namespace UML.Code.CodeConverse
 									\{
 									(?:.|\n)*?
 									\}";
-			// Only methods with at least one parameter can match, because the first ArgType and
-			// ArgName are required. ArgType and ArgName are repeated groups, so each holds one
-			// capture per parameter, in order.
+			// The parameter list may be empty. ArgType and ArgName are repeated groups, so each
+			// holds one capture per parameter, in order.
 			_methodRegexText = @"(?<Visibility>public|seal|private|protected|)\s*\n*
 									(?<override>override|virtual|)\s*\n*
 									(?:\w+\.)*(?<returntype>\w+)\s+\n*
 									(?<methodName>\w+)\s*\n*
 									\(\s*\n*
-									(?:\w+\.)*(?<ArgType>\w+)\s+\n*
+									(?:(?:\w+\.)*(?<ArgType>\w+)\s+\n*
 									(?<ArgName>\w+)\s*\n*
-									(?:(?:,\s*\n*(?:\w+\.)*(?<ArgType>\w+)\s+\n*(?<ArgName>\w+)\s*\n*))*
+									(?:(?:,\s*\n*(?:\w+\.)*(?<ArgType>\w+)\s+\n*(?<ArgName>\w+)\s*\n*))*)?
 									\s*\n*
 									\)
 									\s*\n*
@@ -228,6 +228,7 @@ namespace UML.Code.CodeConverse
 			bool beginflag = false;
 			int coefficent=0;
 			int length=0;
+			_classCodeText = _pretreatmentText.Substring(start);
 			for(int i=start;i<_pretreatmentText.Length;i++)
 			{
 				if(!beginflag)
