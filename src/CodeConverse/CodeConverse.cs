@@ -106,7 +106,7 @@ namespace UML.Code.CodeConverse
 						shell.Location = new System.Drawing.Point(100,100);
 						thisClass.ShellList.Add(shell);
 						shell.CanVas = Factory.GetFacorty().ActiveCanVas;
-						((CanVasData)(object)Factory.GetFacorty().ActiveCanVas.CanvasData).ShellList.Add(shell);
+						Factory.GetFacorty().ActiveCanVas.CanvasData.ShellList.Add(shell);
 
 					}
 	                
