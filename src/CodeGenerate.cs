@@ -196,18 +196,18 @@ namespace UML.Code
 		/// Sets _className, which GenerateMethod uses to recognise constructors; methods and
 		/// properties are matched only inside the brace-balanced body.
 		/// </summary>
-		public Class GenerateClass (System.Text.RegularExpressions.Match math)
+		public Class GenerateClass (System.Text.RegularExpressions.Match match)
 		{
 			Class _class=new Class();
 			Stereotype _st=new Stereotype();
 			_st.Init("Class");
 			_class.StereoType=_st;
-			_class.ClassData.Name=math.Groups["classname"].Value;
+			_class.ClassData.Name=match.Groups["classname"].Value;
 			_className=_class.ClassData.Name;
 			// An empty visibility group leaves the Class default untouched.
-			if(math.Groups["Visibility"].Value.Trim()!="")
+			if(match.Groups["Visibility"].Value.Trim()!="")
 			{
-				switch (math.Groups["Visibility"].Value)
+				switch (match.Groups["Visibility"].Value)
 				{
 					case "public":_class.ClassData.Visibility=Visibity.Public;break;
 					case "protected":_class.ClassData.Visibility=Visibity.Protected;break;
@@ -216,7 +216,7 @@ namespace UML.Code
 				}
 			}
 			// Fills _classCodeText from the match start.
-			GetClassText(math.Index);
+			GetClassText(match.Index);
 			MatchCollection mcoll = _methodRegex.Matches(_classCodeText);
 			//处理方法的生成
 			foreach (Match m in mcoll)
@@ -236,13 +236,13 @@ namespace UML.Code
 		/// A method whose name equals the current class name is treated as a constructor with no
 		/// return type.
 		/// </summary>
-		public Operation GenerateMethod(System.Text.RegularExpressions.Match math)
+		public Operation GenerateMethod(System.Text.RegularExpressions.Match match)
 		{
 			Operation oper = new Operation();
-			if (math.Groups["methodName"].Value.Equals(_className))
+			if (match.Groups["methodName"].Value.Equals(_className))
 			{
 				//站为构造函数
-				switch (math.Groups["returntype"].Value)
+				switch (match.Groups["returntype"].Value)
 				{
 					// For a constructor the pattern has no return type, so the access keyword
 					// lands in the returntype group and is read from there.
@@ -250,17 +250,17 @@ namespace UML.Code
 					case "protected":oper.Visibility=Visibity.Protected;break;
 					default:oper.Visibility=Visibity.Private;break;
 				}
-				oper.Name=math.Groups["methodName"].Value;
-				if (math.Groups["ArgType"].Captures.Count>=1)
+				oper.Name=match.Groups["methodName"].Value;
+				if (match.Groups["ArgType"].Captures.Count>=1)
 				{
 					int count=0;
-					foreach (Capture c in math.Groups["ArgType"].Captures)
+					foreach (Capture c in match.Groups["ArgType"].Captures)
 					{
 						Argument arg=new Argument();
 						arg.Type=c.Value;
 						// ArgType and ArgName are captured in pairs, so the same index selects the
 						// matching name.
-						arg.Name=math.Groups["ArgName"].Captures[count].Value;
+						arg.Name=match.Groups["ArgName"].Captures[count].Value;
 						oper.Arguments.Add(arg);
 						count++;
 					}
@@ -270,22 +270,22 @@ namespace UML.Code
 			{
 				// An empty visibility falls to Private here, unlike in GenerateClass and
 				// GenerateProperty.
-				switch (math.Groups["Visibility"].Value)
+				switch (match.Groups["Visibility"].Value)
 				{
 					case "public":	oper.Visibility=Visibity.Public;break;
 					case "protected":oper.Visibility=Visibity.Protected;break;
 					default:oper.Visibility=Visibity.Private;break;
 				}
-				oper.Name=math.Groups["methodName"].Value;
-				oper.ReturnType=math.Groups["returntype"].Value;
-				if (math.Groups["ArgType"].Captures.Count>=1)
+				oper.Name=match.Groups["methodName"].Value;
+				oper.ReturnType=match.Groups["returntype"].Value;
+				if (match.Groups["ArgType"].Captures.Count>=1)
 				{
 					int count=0;
-					foreach (Capture c in math.Groups["ArgType"].Captures)
+					foreach (Capture c in match.Groups["ArgType"].Captures)
 					{
 						Argument arg=new Argument();
 						arg.Type=c.Value;
-						arg.Name=math.Groups["ArgName"].Captures[count].Value;
+						arg.Name=match.Groups["ArgName"].Captures[count].Value;
 						oper.Arguments.Add(arg);
 						count++;
 					}
@@ -303,20 +303,20 @@ namespace UML.Code
 		/// Only properties with a get or set block body are matched; fields and auto-properties are
 		/// not.
 		/// </summary>
-		public Attribute GenerateProperty(System.Text.RegularExpressions.Match math)
+		public Attribute GenerateProperty(System.Text.RegularExpressions.Match match)
 		{
 			Attribute attr=new Attribute();
-			if(math.Groups["Visibility"].Value.Trim()!="")
+			if(match.Groups["Visibility"].Value.Trim()!="")
 			{
-				switch (math.Groups["Visibility"].Value)
+				switch (match.Groups["Visibility"].Value)
 				{
 					case "public":attr.Visibility=Visibity.Public;break;
 					case "protected":attr.Visibility=Visibity.Protected;break;
 					default:attr.Visibility=Visibity.Private;break;
 				}
 			}
-			attr.Type=math.Groups["type"].Value;
-			attr.Name=math.Groups["propertyname"].Value;
+			attr.Type=match.Groups["type"].Value;
+			attr.Name=match.Groups["propertyname"].Value;
 			TreeNode node=new TreeNode();
 			node.Tag=attr;
 			attr.TreeNode=node;

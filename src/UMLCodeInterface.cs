@@ -29,12 +29,12 @@ namespace UML.Code
 	public interface IGenerateClass
 	{
 		//方法声明
-        UML.Core.Element.Class GenerateClass(System.Text.RegularExpressions.Match math);
+        UML.Core.Element.Class GenerateClass(System.Text.RegularExpressions.Match match);
 	}
 
 	public interface IGenerateMethod
 	{
-        UML.Core.Data.Operation GenerateMethod(System.Text.RegularExpressions.Match math);
+        UML.Core.Data.Operation GenerateMethod(System.Text.RegularExpressions.Match match);
 	}
 
 	/// <summary>
@@ -58,6 +58,6 @@ namespace UML.Code
 	/// </summary>
 	public interface IGenerateProperty
 	{
-        UML.Core.Data.Attribute GenerateProperty(System.Text.RegularExpressions.Match math);
+        UML.Core.Data.Attribute GenerateProperty(System.Text.RegularExpressions.Match match);
 	}
 }

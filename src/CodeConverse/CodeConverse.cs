@@ -79,13 +79,13 @@ namespace UML.Code.CodeConverse
 				// comments do not start or end a class match.
 				_pretreatmentText = remarkRegex.Replace(_fileText,"$1");
 				//遍历
-				MatchCollection classMath = _classRegex.Matches(_pretreatmentText);
+				MatchCollection classMatches = _classRegex.Matches(_pretreatmentText);
 				
 				
 				// Each matched class gets a fresh tree node in _classNode, which GenerateMethod
 				// and GenerateProperty append to; that field must be set before GenerateClass
 				// runs.
-				foreach(Match RegexNext in classMath)
+				foreach(Match RegexNext in classMatches)
 				{
 					_classNode = new TreeNode();
 					Class thisClass = this.GenerateClass(RegexNext);
@@ -118,7 +118,7 @@ namespace UML.Code.CodeConverse
 		/// <summary>
 		/// 转换
 		/// </summary>
-		public virtual Class GenerateClass(Match math)
+		public virtual Class GenerateClass(Match match)
 		{
 			return null;
 		}
@@ -127,7 +127,7 @@ namespace UML.Code.CodeConverse
 
 		#region IGenerateMethod 成员
 
-		public virtual Operation GenerateMethod(Match math)
+		public virtual Operation GenerateMethod(Match match)
 		{
 			return null;
 		}
@@ -136,7 +136,7 @@ namespace UML.Code.CodeConverse
 
 		#region IGenerateProperty 成员
 
-		public virtual UML.Core.Data.Attribute GenerateProperty(Match math)
+		public virtual UML.Core.Data.Attribute GenerateProperty(Match match)
 		{
 			return null;
 		}
@@ -260,20 +260,20 @@ namespace UML.Code.CodeConverse
 		/// <summary>
 		/// 转换
 		/// </summary>
-		public override Class GenerateClass(Match math)
+		public override Class GenerateClass(Match match)
 		{
 			Class thisClass = new Class();
 			Stereotype stereotype = new Stereotype();
 			stereotype.Init("Class");
 			thisClass.StereoType = stereotype;
-			thisClass.ClassData.Name = math.Groups["classname"].Value;
+			thisClass.ClassData.Name = match.Groups["classname"].Value;
 			_className = thisClass.ClassData.Name;
 
 			// An empty visibility leaves the Class default; any word other than public or
 			// protected maps to Private.
-			if(math.Groups["Visibility"].Value.Trim() != "")
+			if(match.Groups["Visibility"].Value.Trim() != "")
 			{
-				switch(math.Groups["Visibility"].Value)
+				switch(match.Groups["Visibility"].Value)
 				{
 					case "public":
 						thisClass.ClassData.Visibility = Visibity.Public;
@@ -289,7 +289,7 @@ namespace UML.Code.CodeConverse
 
 			// The regex match body stops at the first '}', so the complete class text is rebuilt
 			// by brace counting before methods and properties are looked up in it.
-			GetClassText(math.Index);
+			GetClassText(match.Index);
 
 			MatchCollection methodMatches = _methodRegex.Matches(_classCodeText);
 			foreach(Match methodMatch in methodMatches)
@@ -310,15 +310,15 @@ namespace UML.Code.CodeConverse
 
 		#region IGenerateMethod 成员
 
-		public override Operation GenerateMethod(Match math)
+		public override Operation GenerateMethod(Match match)
 		{
 			Operation operation = new Operation();
 			// For a constructor the visibility word is captured by the returntype group and the
 			// name by methodName, so visibility is read from returntype and no return type is set.
-			if(math.Groups["methodName"].Value.Equals(_className))
+			if(match.Groups["methodName"].Value.Equals(_className))
 			{
 				//构造函数
-				switch(math.Groups["returntype"].Value)
+				switch(match.Groups["returntype"].Value)
 				{
 					case "public":
 						operation.Visibility = Visibity.Public;
@@ -330,17 +330,17 @@ namespace UML.Code.CodeConverse
 						operation.Visibility = Visibity.Private;
 						break;
 				}
-				operation.Name = math.Groups["methodName"].Value;
-				if(math.Groups["ArgType"].Captures.Count >= 1)
+				operation.Name = match.Groups["methodName"].Value;
+				if(match.Groups["ArgType"].Captures.Count >= 1)
 				{
 					int index = 0;
-					foreach(Capture argType in math.Groups["ArgType"].Captures)
+					foreach(Capture argType in match.Groups["ArgType"].Captures)
 					{
 						Argument argument = new Argument();
 						argument.Type = argType.Value;
 						// ArgType and ArgName captures are paired by position; they are filled in
 						// the same alternation, so their counts are expected to be equal.
-						argument.Name = math.Groups["ArgName"].Captures[index].Value;
+						argument.Name = match.Groups["ArgName"].Captures[index].Value;
 						operation.Arguments.Add(argument);
 						index++;
 					}
@@ -348,7 +348,7 @@ namespace UML.Code.CodeConverse
 			}
 			else
 			{
-				switch(math.Groups["Visibility"].Value)
+				switch(match.Groups["Visibility"].Value)
 				{
 					case "public":
 						operation.Visibility = Visibity.Public;
@@ -360,16 +360,16 @@ namespace UML.Code.CodeConverse
 						operation.Visibility = Visibity.Private;
 						break;
 				}
-				operation.Name = math.Groups["methodName"].Value;
-				operation.ReturnType = math.Groups["returntype"].Value;
-				if(math.Groups["ArgType"].Captures.Count >= 1)
+				operation.Name = match.Groups["methodName"].Value;
+				operation.ReturnType = match.Groups["returntype"].Value;
+				if(match.Groups["ArgType"].Captures.Count >= 1)
 				{
 					int index = 0;
-					foreach(Capture argType in math.Groups["ArgType"].Captures)
+					foreach(Capture argType in match.Groups["ArgType"].Captures)
 					{
 						Argument argument = new Argument();
 						argument.Type = argType.Value;
-						argument.Name = math.Groups["ArgName"].Captures[index].Value;
+						argument.Name = match.Groups["ArgName"].Captures[index].Value;
 						operation.Arguments.Add(argument);
 						index++;
 					}
@@ -388,12 +388,12 @@ namespace UML.Code.CodeConverse
 
 		#region IGenerateProperty 成员
 
-		public override UML.Core.Data.Attribute GenerateProperty(Match math)
+		public override UML.Core.Data.Attribute GenerateProperty(Match match)
 		{
 			UML.Core.Data.Attribute attribute = new UML.Core.Data.Attribute();
-			if(math.Groups["Visibility"].Value.Trim() != "")
+			if(match.Groups["Visibility"].Value.Trim() != "")
 			{
-				switch(math.Groups["Visibility"].Value)
+				switch(match.Groups["Visibility"].Value)
 				{
 					case "public":
 						attribute.Visibility = Visibity.Public;
@@ -406,8 +406,8 @@ namespace UML.Code.CodeConverse
 						break;
 				}
 			}
-			attribute.Type = math.Groups["type"].Value;
-			attribute.Name = math.Groups["propertyname"].Value;
+			attribute.Type = match.Groups["type"].Value;
+			attribute.Name = match.Groups["propertyname"].Value;
 
 			TreeNode propertyNode = new TreeNode();
 			propertyNode.Tag = attribute;
