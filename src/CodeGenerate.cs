@@ -158,33 +158,33 @@ namespace UML.Code
 		/// </summary>
 		private void GetClassText(int start)
 		{
-			bool _flag=false;
+			bool beginflag=false;
 			int count=0;
-			int _Indexlen=0;
+			int length=0;
 			_classCodeText = _pretreatmentText.Substring(start);
 			for (int i=start;i<_pretreatmentText.Length;i++)
 			{
-				if(!_flag)
+				if(!beginflag)
 				{
 					if(_pretreatmentText[i].Equals('{'))
 					{
-						_flag=true;
+						beginflag=true;
 						count=1;
 					}
-					_Indexlen++;
+					length++;
 				}
 				else
 				{
 					// The length grows on every character after the opening brace, so the
 					// substring includes the closing brace.
-					_Indexlen++;
+					length++;
 					if(_pretreatmentText[i].Equals('{'))
 						count++;
 					if(_pretreatmentText[i].Equals('}'))
 						count--;
                     if (count == 0)
                     {
-                        _classCodeText = _pretreatmentText.Substring(start, _Indexlen);
+                        _classCodeText = _pretreatmentText.Substring(start, length);
                         Console.WriteLine(_classCodeText);
                         break;
                     }
@@ -198,21 +198,21 @@ namespace UML.Code
 		/// </summary>
 		public Class GenerateClass (System.Text.RegularExpressions.Match match)
 		{
-			Class _class=new Class();
-			Stereotype _st=new Stereotype();
-			_st.Init("Class");
-			_class.StereoType=_st;
-			_class.ClassData.Name=match.Groups["classname"].Value;
-			_className=_class.ClassData.Name;
+			Class cls=new Class();
+			Stereotype stereotype=new Stereotype();
+			stereotype.Init("Class");
+			cls.StereoType=stereotype;
+			cls.ClassData.Name=match.Groups["classname"].Value;
+			_className=cls.ClassData.Name;
 			// An empty visibility group leaves the Class default untouched.
 			if(match.Groups["Visibility"].Value.Trim()!="")
 			{
 				switch (match.Groups["Visibility"].Value)
 				{
-					case "public":_class.ClassData.Visibility=Visibity.Public;break;
-					case "protected":_class.ClassData.Visibility=Visibity.Protected;break;
+					case "public":cls.ClassData.Visibility=Visibity.Public;break;
+					case "protected":cls.ClassData.Visibility=Visibity.Protected;break;
 					// Any other captured keyword, such as "private" or "seal", maps to Private.
-					default:_class.ClassData.Visibility=Visibity.Private;break;
+					default:cls.ClassData.Visibility=Visibity.Private;break;
 				}
 			}
 			// Fills _classCodeText from the match start.
@@ -221,15 +221,15 @@ namespace UML.Code
 			//处理方法的生成
 			foreach (Match m in mcoll)
 			{
-				_class.ClassData.Operations.Add(GenerateMethod(m));
+				cls.ClassData.Operations.Add(GenerateMethod(m));
 			}
 			//处理属性的生成
 			MatchCollection mcollpro = _propertyRegex.Matches(_classCodeText);
 			foreach (Match m in mcollpro)
 			{
-				_class.ClassData.Attributes.Add(GenerateProperty(m));
+				cls.ClassData.Attributes.Add(GenerateProperty(m));
 			}
-			return _class;
+			return cls;
 		}
 
 		/// <summary>
