@@ -63,13 +63,12 @@ namespace UML.Code
 		{
 			TreeNode node = Root;
 			TreeNode vNode=null;
-			string [] tmp= path.Split('.');
-			foreach(string type in tmp)
+			foreach(string segment in path.Split('.'))
 			{
 				vNode=null;
 				foreach(TreeNode n in node.Nodes)
 				{
-					if (n.Text.Equals(type))
+					if (n.Text.Equals(segment))
 					{
 						vNode=n;
 						node=n;
@@ -80,7 +79,7 @@ namespace UML.Code
                 {
                     vNode = new TreeNode();
                     Package package = new Package();
-                    package.Name = type;
+                    package.Name = segment;
                     package.TreeNode = vNode;
                     node.Nodes.Insert(0, vNode);
                     node = vNode;
